@@ -37,7 +37,7 @@ namespace 会议倒计时器_cj
         private Timer aTimer;
         private TimeSpan ts;
         /// <summary>
-        /// 1 means count-up mode, which suppresses the overrun alarm.
+        /// 1 means count-up mode or an overrun already warned of; either suppresses the overrun alarm.
         /// </summary>
         private int i;
 
@@ -609,7 +609,7 @@ namespace 会议倒计时器_cj
         /// </summary>
         private void Color_Click(object sender, RoutedEventArgs e)
         {
-            if (!File.Exists("Xceed.Wpf.Toolkit.dll"))
+            if (!File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Xceed.Wpf.Toolkit.dll")))
             {
                 MessageBox.Show("请将Xceed.Wpf.Toolkit.dll与主程序放在同级目录", "注意");
                 MenuItem_color.IsEnabled = false;
@@ -756,16 +756,19 @@ namespace 会议倒计时器_cj
             //是否在倒计时中
             if (labelTime.Content.ToString() == "00:00" && i == 0)
             {
+                // "00:00" shows on two ticks, so the warning is given only on the first.
+                i = 1;
                 labelTime.Foreground = new SolidColorBrush(Colors.Red);
                 //是否允许超时提醒
                 if (MenuItem_message.IsChecked)
                 {
-                    // The sound file is looked up relative to the current directory. If it is
-                    // absent, only the message box is shown.
-                    if (File.Exists("alarm.wav"))
+                    // The sound file is looked up next to the program. If it is absent, only the
+                    // message box is shown.
+                    string alarm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "alarm.wav");
+                    if (File.Exists(alarm))
                     {
                         MediaPlayer play = new MediaPlayer();
-                        play.Open(new Uri("alarm.wav", System.UriKind.Relative));
+                        play.Open(new Uri(alarm, System.UriKind.Absolute));
                         play.Play();
                     }
                     // ServiceNotification puts the warning above other windows. The call blocks
