@@ -39,7 +39,7 @@ namespace 会议倒计时器_cj
         /// <summary>
         /// 1 means count-up mode or an overrun already warned of; either suppresses the overrun alarm.
         /// </summary>
-        private int i;
+        private int alarmOff;
 
         public MainWindow()
         {
@@ -81,7 +81,7 @@ namespace 会议倒计时器_cj
             }
 
             lb = 1;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(0);
             dt = dt.AddSeconds(0);
             aTimer = null;
@@ -121,13 +121,13 @@ namespace 会议倒计时器_cj
         }
         /// <summary>
         /// Count-up mode: the target is "now", so ts grows negative and is shown without its sign.
-        /// i = 1 keeps the overrun alarm off.
+        /// alarmOff = 1 keeps the overrun alarm off.
         /// </summary>
         private void m0_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
             dt = DateTime.Now.AddMinutes(0);
-            i = 1;
+            alarmOff = 1;
             if (aTimer != null) aTimer.Dispose();
             aTimer = null;
             aTimer = new System.Timers.Timer(1000);
@@ -144,7 +144,7 @@ namespace 会议倒计时器_cj
         private void m1_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(1);
             dt = dt.AddSeconds(1);
             // The old timer is disposed before being replaced. Otherwise its Elapsed handler would
@@ -161,7 +161,7 @@ namespace 会议倒计时器_cj
         private void m2_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(2);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -175,7 +175,7 @@ namespace 会议倒计时器_cj
         private void m3_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(3);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -189,7 +189,7 @@ namespace 会议倒计时器_cj
         private void m4_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(4);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -203,7 +203,7 @@ namespace 会议倒计时器_cj
         private void m5_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(5);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -217,7 +217,7 @@ namespace 会议倒计时器_cj
         private void m6_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(6);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -231,7 +231,7 @@ namespace 会议倒计时器_cj
         private void m7_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(7);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -245,7 +245,7 @@ namespace 会议倒计时器_cj
         private void m8_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(8);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -259,7 +259,7 @@ namespace 会议倒计时器_cj
         private void m9_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(9);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -273,7 +273,7 @@ namespace 会议倒计时器_cj
         private void m10_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(10);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -287,7 +287,7 @@ namespace 会议倒计时器_cj
         private void m12_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(12);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -301,7 +301,7 @@ namespace 会议倒计时器_cj
         private void m15_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(15);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -315,7 +315,7 @@ namespace 会议倒计时器_cj
         private void m20_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(20);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -329,7 +329,7 @@ namespace 会议倒计时器_cj
         private void m25_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(25);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -343,7 +343,7 @@ namespace 会议倒计时器_cj
         private void m30_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(30);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -357,7 +357,7 @@ namespace 会议倒计时器_cj
         private void m35_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(35);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -371,7 +371,7 @@ namespace 会议倒计时器_cj
         private void m40_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(40);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -385,7 +385,7 @@ namespace 会议倒计时器_cj
         private void m45_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(45);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -399,7 +399,7 @@ namespace 会议倒计时器_cj
         private void m50_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(50);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -413,7 +413,7 @@ namespace 会议倒计时器_cj
         private void m55_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(55);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -427,7 +427,7 @@ namespace 会议倒计时器_cj
         private void m60_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(60);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -441,7 +441,7 @@ namespace 会议倒计时器_cj
         private void m65_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(65);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -455,7 +455,7 @@ namespace 会议倒计时器_cj
         private void m70_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(70);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -469,7 +469,7 @@ namespace 会议倒计时器_cj
         private void m80_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(80);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -483,7 +483,7 @@ namespace 会议倒计时器_cj
         private void m90_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(90);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -497,7 +497,7 @@ namespace 会议倒计时器_cj
         private void m100_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(100);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -511,7 +511,7 @@ namespace 会议倒计时器_cj
         private void m120_Click(object sender, RoutedEventArgs e)
         {
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(120);
             dt = dt.AddSeconds(1);
             if (aTimer != null) aTimer.Dispose();
@@ -543,7 +543,7 @@ namespace 会议倒计时器_cj
             }
 
             lb = 2;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(zdym);
             // The entered seconds get the same extra second as the presets.
             dt = dt.AddSeconds(1 + zdys);
@@ -575,7 +575,7 @@ namespace 会议倒计时器_cj
         private void time_Click(object sender, RoutedEventArgs e)
         {
             lb = 1;
-            i = 0;
+            alarmOff = 0;
             dt = DateTime.Now.AddMinutes(0);
             dt = dt.AddSeconds(0);
             if (aTimer != null) aTimer.Dispose();
@@ -754,10 +754,10 @@ namespace 会议倒计时器_cj
 
             labelTime.Content = s1 + ":" + s2;
             //是否在倒计时中
-            if (labelTime.Content.ToString() == "00:00" && i == 0)
+            if (labelTime.Content.ToString() == "00:00" && alarmOff == 0)
             {
                 // "00:00" shows on two ticks, so the warning is given only on the first.
-                i = 1;
+                alarmOff = 1;
                 labelTime.Foreground = new SolidColorBrush(Colors.Red);
                 //是否允许超时提醒
                 if (MenuItem_message.IsChecked)
