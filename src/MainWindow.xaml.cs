@@ -686,7 +686,7 @@ namespace 会议倒计时器_cj
             }
             else
             {
-                Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new TimerDispatcherDelegate(updateUI1));
+                Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new TimerDispatcherDelegate(updateClockUI));
             }
         }
         /// <summary>
@@ -787,7 +787,7 @@ namespace 会议倒计时器_cj
         /// Clock mode builds "HH:mm:ss" with two-digit padding. For example, 9:05:03 is shown as
         /// "09:05:03". Hours from DateTime are 0–23, so they never carry a minus sign.
         /// </summary>
-        private void updateUI1()
+        private void updateClockUI()
         {
 
             // This local shadows the countdown target field, so clock mode leaves the target
